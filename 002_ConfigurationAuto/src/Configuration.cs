@@ -7,10 +7,9 @@ namespace ConfigurationAuto
     {
         /// <summary>
         /// Evaluated once, when the class is first used, so every path in one process shares a
-        /// single run folder name. "hh" is the 12-hour clock with no AM/PM, so runs twelve hours
-        /// apart can produce the same folder name.
+        /// single run folder name. "HH" is the 24-hour clock.
         /// </summary>
-        public static string Todaysdate = DateTime.Now.ToString("_dd_MMM_yyyy_hh_mm_ss");
+        public static string Todaysdate = DateTime.Now.ToString("_dd_MMM_yyyy_HH_mm_ss");
         //insert your workspace path
         public static string WorkSpace = @"C:\AutoTest";
         public static string TestDirectory = "Test" + Todaysdate;
