@@ -29,7 +29,7 @@ namespace ConfigurationAuto
         /// Returns false and logs instead of throwing, but CreateReportAndLogFiles ignores the
         /// result.
         /// </summary>
-        static bool CreateAFile(string path)
+        internal static bool CreateAFile(string path)
         {
             try
             {

@@ -81,7 +81,7 @@ namespace JunitAuto
         /// </summary>
         /// <param name="path"></param>
         /// <param name="text"></param>
-        private static void WriteInAFile(string path, string text)
+        internal static void WriteInAFile(string path, string text)
         {
             // A null or empty path writes nothing and raises no error.
             if (!String.IsNullOrEmpty(path))
