@@ -26,7 +26,7 @@ namespace Example
             else
             {
                 JUnitActions.CreateXmlJunitFileError("Selection", "Example", "GetDirectoryStructure",
-                    errorMessageText: "Feature files lie at the top of the Features folder.");
+                    errorMessageText: "No Features folder, or feature files lie at its top.");
             }
             Console.WriteLine(DateTime.Now + " The run folder is " + Configuration.FolderPath);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml;
 using ConfigurationAuto;
 using JunitAuto;
 using Xunit;
@@ -59,6 +60,9 @@ namespace AutoTest.Tests
             string rtf = File.ReadAllText(Configuration.ResultPath);
             Assert.StartsWith("{\\rtf1\\ansi{\\colortbl;\\red0\\green0\\blue255;}", rtf);
             Assert.Contains("\\pard\\plain\\cf1\\b FINISH TEST CASES PROCESS\\par\n}", rtf);
+
+            Assert.True(DirectoryStructure.DirectoryStructure.GetDirectoryStructure());
+            Assert.Contains("The directory file Login is not checked. Then no feature files to run.", File.ReadAllText(Configuration.LogPath));
         }
 
         [Fact]
@@ -70,11 +74,11 @@ namespace AutoTest.Tests
         }
 
         [Fact]
-        public void GetDirectoryStructureWithoutFeaturesFolderThrows()
+        public void GetDirectoryStructureWithoutFeaturesFolderReturnsFalse()
         {
             Features();
 
-            Assert.Throws<ArgumentNullException>(() => DirectoryStructure.DirectoryStructure.GetDirectoryStructure(new List<string>()));
+            Assert.False(DirectoryStructure.DirectoryStructure.GetDirectoryStructure(new List<string>()));
         }
 
         [Fact]
@@ -102,6 +106,13 @@ namespace AutoTest.Tests
                 "  </testcase>",
                 "</testsuite>",
             }, File.ReadAllLines(Path.Combine(Configuration.FolderPath, "Report.xml")));
+
+            JUnitActions.CreateXmlJunitFileError("Report", "Cart \"A\"", "Pay & ship", errorMessageText: "expected <5>");
+            var report = new XmlDocument();
+            report.Load(Path.Combine(Configuration.FolderPath, "Report.xml"));
+            Assert.Equal("Cart \"A\"", report.SelectSingleNode("//testcase/@classname").Value);
+            Assert.Equal("Pay & ship", report.SelectSingleNode("//testcase/@name").Value);
+            Assert.Equal(" expected <5> ", report.SelectSingleNode("//failure").InnerText);
         }
 
         [Fact]

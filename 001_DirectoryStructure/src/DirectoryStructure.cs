@@ -11,8 +11,7 @@ namespace DirectoryStructure
     public class DirectoryStructure
     {
         /// <summary>
-        /// checkedNodes holds folder and file names to run; passing null fails with
-        /// NullReferenceException once a subfolder is examined.
+        /// checkedNodes holds folder and file names to run; null checks none of them.
         /// </summary>
         public static bool GetDirectoryStructure(List<String> checkedNodes = null)
         {
@@ -43,8 +42,11 @@ namespace DirectoryStructure
                     
                 }
             }
-            // When no "Features" folder was found the path is still null, and DirectoryInfo throws
-            // ArgumentNullException here.
+            // When no "Features" folder was found the path is still null, and the run stops.
+            if (featuresFolderPath == null)
+            {
+                return false;
+            }
             DirectoryInfo di = new DirectoryInfo(featuresFolderPath);
 
             // Feature files must sit inside area subfolders; any at the top level stop the run
@@ -57,7 +59,7 @@ namespace DirectoryStructure
             else
             {
                 FileActions.WriteInAFileImportantInfo("No features files outside folders.", "blue", true);
-                GetFeatureFilesFromADirectory(di, checkedNodes);
+                GetFeatureFilesFromADirectory(di, checkedNodes ?? new List<String>());
                 FileActions.WriteInAFileImportantInfo("FINISH TEST CASES PROCESS", "blue", true);
                 return true;
             }

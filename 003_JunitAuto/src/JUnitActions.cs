@@ -1,5 +1,6 @@
 using ConfigurationAuto;
 using System;
+using System.Security;
 using System.Xml;
 
 namespace JunitAuto
@@ -34,10 +35,11 @@ namespace JunitAuto
             // Each call reopens the file in append mode, so the order of these calls is the line
             // order of the file.
             WriteInAFile(path, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
-            WriteInAFile(path, "<testsuite test=\"" + testsuiteTest + "\">");
-            WriteInAFile(path, "  <testcase classname=\"" + className + "\" name=\"" + name + "\" time=\"" + time + "\">");
-            // The message is written with one space on each side inside the failure element.
-            WriteInAFile(path, "    <failure type=\"" + type + "\"> " + errorMessageText + " </failure>");
+            WriteInAFile(path, "<testsuite test=\"" + SecurityElement.Escape(testsuiteTest) + "\">");
+            WriteInAFile(path, "  <testcase classname=\"" + SecurityElement.Escape(className) + "\" name=\"" + SecurityElement.Escape(name) + "\" time=\"" + SecurityElement.Escape(time) + "\">");
+            // The values are escaped for XML; the message is written with one space on each side
+            // inside the failure element.
+            WriteInAFile(path, "    <failure type=\"" + SecurityElement.Escape(type) + "\"> " + SecurityElement.Escape(errorMessageText) + " </failure>");
             WriteInAFile(path, "  </testcase>");
             WriteInAFile(path, "</testsuite>");
 
@@ -65,8 +67,8 @@ namespace JunitAuto
             CreateAFile(path);
             
             WriteInAFile(path, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
-            WriteInAFile(path, "<testsuite test=\"" + testsuiteTest + "\">");
-            WriteInAFile(path, "  <testcase classname=\"" + className + "\" name=\"" + name + "\" time=\"" + time + "\">");            
+            WriteInAFile(path, "<testsuite test=\"" + SecurityElement.Escape(testsuiteTest) + "\">");
+            WriteInAFile(path, "  <testcase classname=\"" + SecurityElement.Escape(className) + "\" name=\"" + SecurityElement.Escape(name) + "\" time=\"" + SecurityElement.Escape(time) + "\">");            
             WriteInAFile(path, "  </testcase>");
             WriteInAFile(path, "</testsuite>");
 
