@@ -24,20 +24,20 @@ namespace DirectoryStructure
 
             // From a working directory such as C:\Sln\Proj\bin\Debug this climbs three levels to
             // C:\Sln, so every project folder beside this one is searched.
-            string featuresDirectory = Directory.GetParent(Environment.CurrentDirectory).Parent.Parent.FullName;
+            string solutionDirectory = Directory.GetParent(Environment.CurrentDirectory).Parent.Parent.FullName;
 
-            string[] directories = System.IO.Directory.GetDirectories(featuresDirectory);
+            string[] directories = System.IO.Directory.GetDirectories(solutionDirectory);
 
             string featuresFolderPath = null;
-            foreach (string tmpDir in directories)
+            foreach (string projectPath in directories)
             {
-                DirectoryInfo dirTmp = new DirectoryInfo(tmpDir);
-                DirectoryInfo[] directoryList = dirTmp.GetDirectories();
+                DirectoryInfo projectDirectory = new DirectoryInfo(projectPath);
+                DirectoryInfo[] directoryList = projectDirectory.GetDirectories();
                 // If several project folders contain a "Features" subfolder, the last one
                 // enumerated wins.
-                foreach (DirectoryInfo tmpInstance in directoryList.Where(x => x.Name == "Features"))
+                foreach (DirectoryInfo featuresFolder in directoryList.Where(x => x.Name == "Features"))
                 {
-                    featuresFolderPath = tmpInstance.FullName;
+                    featuresFolderPath = featuresFolder.FullName;
                     FileActions.WriteInAFileImportantInfo("featuresDirectory: " + featuresFolderPath, "blue", true);
                     
                 }

@@ -26,7 +26,7 @@ namespace JunitAuto
             // The text parameter becomes the file name, with ".xml" added; the folder comes from
             // Configuration.FolderPath.
             string path = Configuration.FolderPath + "\\" + text + ".xml";
-            XmlDocument xmlDo = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
 
             // CreateAFile truncates any earlier file at this path to zero length, so the lines
             // appended below start from an empty file and the report replaces the old one.
@@ -45,7 +45,7 @@ namespace JunitAuto
 
             using (System.IO.StreamWriter sw = new System.IO.StreamWriter(path, true))
             {
-                xmlDo.Save(sw);
+                xmlDocument.Save(sw);
             }
         }
 
@@ -62,7 +62,7 @@ namespace JunitAuto
                                 string time = "0", string testsuiteTest = "1")
         {
             string path = Configuration.FolderPath + "\\" + text + ".xml";
-            XmlDocument xmlDo = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
 
             CreateAFile(path);
             
@@ -74,7 +74,7 @@ namespace JunitAuto
 
             using (System.IO.StreamWriter sw = new System.IO.StreamWriter(path, true))
             {
-                xmlDo.Save(sw);
+                xmlDocument.Save(sw);
             }
         }
 
