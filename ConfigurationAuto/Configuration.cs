@@ -14,7 +14,7 @@ namespace ConfigurationAuto
         public static string WorkSpace = @"C:\AutoTest";
         public static string TestDirectory = "Test" + Todaysdate;
 
-        public static string FolderPath = Path.Combine(Path.Combine(WorkSpace, TestDirectory));
+        public static string FolderPath = Path.Combine(WorkSpace, TestDirectory);
         public static string LogPath = "Test.log";
         public static string ResultPath = "Result.rtf";
 
